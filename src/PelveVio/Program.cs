@@ -1,0 +1,33 @@
+using System;
+using System.Xml.Serialization;
+
+using System.Threading;
+
+namespace PelveVio
+{
+	public static class Program
+	{
+		/// <summary>
+		/// The main entry point for the application.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Thread sv = new Thread(() =>
+			{
+				while (true)
+				{
+					Thread.Sleep(60000); // save game every minute
+					Classes.SaveGame.SaveTheGame();
+				}
+			});
+			// LOAD SAVED GAME
+			Classes.SaveGame.LoadSaveGame();
+
+			// Saved data is loaded before the game is constructed, because Initialize reads
+			// SaveGame.g for difficulty and window mode.
+			using (var game = new ShootGame())
+				game.Run();
+		}
+	}
+}
