@@ -96,7 +96,7 @@ namespace PelveVio.Classes
                        }
                 }
             }
-            else if(shooter == ShooterEnum.FOE1)
+            else if(shooter == ShooterEnum.FOE)
             {
                 if( pos_x > game.player.pos_x - Player.size &&
                     pos_x < game.player.pos_x + Player.size &&
@@ -118,7 +118,7 @@ namespace PelveVio.Classes
                    pos_y > meteor.pos_y - meteor.size &&
                    pos_y < meteor.pos_y + meteor.size)
                    {
-                        if(shooter == ShooterEnum.FOE1)
+                        if(shooter == ShooterEnum.FOE)
                         {
                             // Foe shots do only 1/13 of their damage to meteors.
                             meteor.Damage(damage/13);

@@ -82,7 +82,7 @@ namespace PelveVio.Classes
         public static void LoadSaveGame()
         {
             XmlSerializer reader = new XmlSerializer(typeof(SaveGame));
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ZalneVex\\ThoseSpacecrafts" + "\\saves.xml";
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalneVex", "ThoseSpacecrafts", "saves.xml");
             // With no file the defaults stay. On a read error g is left as it was.
             if (File.Exists(path))
             {
@@ -108,9 +108,9 @@ namespace PelveVio.Classes
                 try
                 {
                     XmlSerializer writer = new XmlSerializer(typeof(SaveGame));
-                    string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ZalneVex\\ThoseSpacecrafts";
+                    string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalneVex", "ThoseSpacecrafts");
                     Directory.CreateDirectory(path);
-                    path = path + "\\saves.xml";
+                    path = Path.Combine(path, "saves.xml");
                     File.Create(path).Close();
                     StreamWriter file = new StreamWriter(path);
                     writer.Serialize(file, g);

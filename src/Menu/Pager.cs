@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using PelveVio.Classes.Entities;
 using Microsoft.Xna.Framework;
 
 namespace PelveVio.Classes.Menu

@@ -1,4 +1,5 @@
 using PelveVio.Classes.Particles;
+using PelveVio.Classes.Menu;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

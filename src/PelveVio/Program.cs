@@ -21,6 +21,9 @@ namespace PelveVio
 					Classes.SaveGame.SaveTheGame();
 				}
 			});
+			// A background thread, so it does not keep the process alive once the window closes.
+			sv.IsBackground = true;
+			sv.Start();
 			// LOAD SAVED GAME
 			Classes.SaveGame.LoadSaveGame();
 

@@ -400,7 +400,7 @@ namespace PelveVio
 			spriteBatch.Draw(tex, new Vector2(position.X * screen_scale, position.Y * screen_scale) + screenOffset, null, color, rotation, origin, scale * screen_scale, effects, 1);
 		}
 
-		public void DrawTexture(TexNum texture, Vector2 position, Color color, float rotation, Vector2 origin, Vector2 scale, SpriteEffects effects)
+		public void DrawTexture(TexNum texture, Vector2 position, Color color, float rotation, Vector2 origin, Vector2 scale, SpriteEffects effects = SpriteEffects.None)
 		{
 			Texture2D tex = Textures.GetTexture(texture);
 			spriteBatch.Draw(tex, new Vector2(position.X * screen_scale, position.Y * screen_scale) + screenOffset, null, color, rotation, origin, scale * screen_scale, effects, 1);
@@ -410,7 +410,7 @@ namespace PelveVio
 			Texture2D tex = Textures.GetTexture(texture);
 			spriteBatch.Draw(tex, new Vector2(position.X * screen_scale, position.Y * screen_scale) + screenOffset, sourceRectangle, color, rotation, origin, scale * screen_scale, effects, 1);
 		}
-		public void DrawString(FontNum font, string text, Vector2 position, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects)
+		public void DrawString(FontNum font, string text, Vector2 position, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects = SpriteEffects.None)
 		{
 			spriteBatch.DrawString(Fonts.GetFont(font), text, new Vector2(position.X * screen_scale, position.Y * screen_scale) + screenOffset, color, rotation, origin, scale * screen_scale, effects, 1);
 		}
