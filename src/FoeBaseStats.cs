@@ -15,7 +15,7 @@ namespace PelveVio.Classes
         private static readonly FoeStats[] foe_stats = new FoeStats[]
         {
             FS(10,  5, 3,  90, 4, 0.1f,  6, 0.3f, TexNum.FOE0),    // SNIPING
-            FS(15,  4, 4,  80, 5, 0.06f, 4, 0.6f, TexNum.FOE1),    // SURROUNDING
+            FS(15,  4, 4,  80, 5, 0.04f, 4, 0.6f, TexNum.FOE1),    // SURROUNDING
             FS(20,  5, 5,  60, 6, 0.08f, 4, 0.5f, TexNum.FOE3),    // CHARGING
             FS(10,  4, 3,  70, 5, 0.1f,  4, 0.5f, TexNum.FOE2),    // RANDOM
             FS(20,  4, 5,  45, 5, 0.1f,  5, 0.5f, TexNum.FOE4),    // FOLLOWING

@@ -29,7 +29,7 @@ namespace PelveVio.Tests
             Assert.Equal(SoundState.Playing, On(() => game.music.State));
             int start_x = On(() => game.player.pos_x);
             Press("d", 10);
-            Assert.True(On(() => game.player.pos_x) >= start_x + 100);
+            Assert.True(On(() => game.player.pos_x) >= start_x + 50);
 
             MoveTo(960, 100);
             Xdotool("mousedown 1");

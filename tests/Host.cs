@@ -170,8 +170,8 @@ namespace PelveVio.Tests
         /// </summary>
         public static void MoveTo(float x, float y)
         {
-            Vector2 p = On(() => new Vector2(x, y) * game.screen_scale + game.screenOffset + game.Window.ClientBounds.Location.ToVector2());
-            Xdotool($"mousemove {(int)p.X} {(int)p.Y}");
+            Vector2 p = On(() => new Vector2(x, y) * game.screen_scale + game.screenOffset);
+            Xdotool($"mousemove --window {window.Value} {(int)p.X} {(int)p.Y}");
             Ticks(2);
         }
 
@@ -202,11 +202,20 @@ namespace PelveVio.Tests
             Ticks(2);
         }
 
-        public static void Xdotool(string args)
+        public static string Xdotool(string args, string display = null)
         {
-            using (Process p = Process.Start("xdotool", args))
+            var start = new ProcessStartInfo("xdotool", args) { RedirectStandardOutput = true };
+            if (display != null)
+                start.Environment["DISPLAY"] = display;
+            using (Process p = Process.Start(start))
+            {
+                string output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
+                return output.Trim();
+            }
         }
+
+        static readonly Lazy<string> window = new Lazy<string>(() => Xdotool($"search --sync --pid {Environment.ProcessId}").Split('\n')[0]);
 
         /// <summary>
         /// SaveTheGame writes on a thread of its own: waits until the save file holds the text.

@@ -9,34 +9,40 @@ namespace PelveVio.Tests
     public class ProgramTests
     {
         /// <summary>
-        /// Starts the game as its own process, with a save folder of its own, and waits.
+        /// Starts the game as its own process, on a screen and with a save folder of its own, and
+        /// waits.
         /// </summary>
         [Fact]
         public void SavesEveryMinuteAndExitGameEndsTheProcess()
         {
             string config = Directory.CreateTempSubdirectory("pelvevio").FullName;
             string save = Path.Combine(config, "ZalneVex", "ThoseSpacecrafts", "saves.xml");
-            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "PelveVio.dll")) { RedirectStandardOutput = true };
-            start.Environment["XDG_CONFIG_HOME"] = config;
-            using (Process game = Process.Start(start))
-            using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --sync --pid " + game.Id) { RedirectStandardOutput = true }))
+            using (Process screen = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1920x1080x24") { RedirectStandardOutput = true }))
             {
-                string window = search.StandardOutput.ReadLine();
-                Thread.Sleep(55000);
-                Assert.False(File.Exists(save));
-                Thread.Sleep(8000);
-                Assert.True(File.Exists(save));
+                string display = ":" + screen.StandardOutput.ReadLine();
+                var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "PelveVio.dll")) { RedirectStandardOutput = true };
+                start.Environment["XDG_CONFIG_HOME"] = config;
+                start.Environment["DISPLAY"] = display;
+                using (Process game = Process.Start(start))
+                {
+                    string window = Host.Xdotool("search --sync --pid " + game.Id, display).Split('\n')[0];
+                    Thread.Sleep(55000);
+                    Assert.False(File.Exists(save));
+                    Thread.Sleep(8000);
+                    Assert.True(File.Exists(save));
 
-                // Exit Game, placed in the 1280x720 window at two thirds of the scene's scale.
-                Host.Xdotool($"mousemove --window {window} 640 626");
-                Thread.Sleep(300);
-                Host.Xdotool("mousedown 1");
-                Thread.Sleep(200);
-                Host.Xdotool("mouseup 1");
-                bool ended = game.WaitForExit(10000);
-                if (!ended)
-                    game.Kill();
-                Assert.True(ended, "the game did not end");
+                    // Exit Game, placed in the 1280x720 window at two thirds of the scene's scale.
+                    Host.Xdotool($"mousemove --window {window} 640 626", display);
+                    Thread.Sleep(300);
+                    Host.Xdotool("mousedown 1", display);
+                    Thread.Sleep(200);
+                    Host.Xdotool("mouseup 1", display);
+                    bool ended = game.WaitForExit(10000);
+                    if (!ended)
+                        game.Kill();
+                    screen.Kill();
+                    Assert.True(ended, "the game did not end");
+                }
             }
         }
     }

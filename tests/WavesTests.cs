@@ -39,7 +39,7 @@ namespace PelveVio.Tests
         }
 
         [Fact]
-        public void MeteorsDriftInFromOutsideTheField()
+        public void MeteorsDriftInFromOutsideAndSplitWhenShot()
         {
             Reset();
             StartPausedGame();
@@ -54,6 +54,14 @@ namespace PelveVio.Tests
                     Vector2 to_middle = new Vector2(960 - meteor.pos_x, 540 - meteor.pos_y);
                     Assert.True(Vector2.Dot(to_middle, new Vector2(meteor.speed_x, meteor.speed_y)) > 0);
                 });
+
+                Meteor big = new Meteor(960, 540, 0, 0, MeteorEnum.BIG, game);
+                game.meteors.Clear();
+                game.meteors.Add(big);
+                game.projectiles.Add(new Projectile(960, 540, 6, 1, 0, ShooterEnum.PLAYER1, game, ColorEnum.RED));
+                game.projectiles.Last().Update();
+                Assert.Equal(new[] { 35, 25 }, game.meteors.Select(meteor => meteor.size));
+                Assert.Equal(5, game.waves.score);
             });
         }
 

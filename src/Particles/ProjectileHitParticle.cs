@@ -9,28 +9,14 @@ namespace PelveVio.Classes.Particles
     {
         int pos_x;
         int pos_y;
-        TexNum first_frame;
+        ColorEnum color;
         const int ticks_per_frame = 3;
 
         public ProjectileHitParticle(int pos_x, int pos_y, ShootGame game, ColorEnum color) : base(game)
         {
             this.pos_x = pos_x;
             this.pos_y = pos_y;
-            switch (color)
-            {
-                case ColorEnum.RED:
-                    first_frame = TexNum.RED_LASEREFFECT0;
-                    break;
-                case ColorEnum.GREEN:
-                    first_frame = TexNum.GREEN_LASEREFFECT0;
-                    break;
-                case ColorEnum.BLUE:
-                    first_frame = TexNum.BLUE_LASEREFFECT0;
-                    break;
-                case ColorEnum.VIOLET:
-                    first_frame = TexNum.VIOLET_LASEREFFECT0;
-                    break;
-            }
+            this.color = color;
         }
 
         public override void Update()
@@ -44,8 +30,9 @@ namespace PelveVio.Classes.Particles
 
         public override void Draw()
         {
-            // Each colour's second effect frame directly follows its first.
-            TexNum frame = TexNum.GetTexNum(first_frame.GetId() + ticks_alive / ticks_per_frame);
+            // Each colour, in ColorEnum order, has a laser and two effect frames with consecutive
+            // ids, from RED_LASEREFFECT0 on.
+            TexNum frame = TexNum.GetTexNum(TexNum.RED_LASEREFFECT0.GetId() + 3 * (int)color + ticks_alive / ticks_per_frame);
             game.DrawTexture(frame, new Vector2(pos_x, pos_y), 0f, 1f);
         }
     }
