@@ -9,7 +9,7 @@ namespace PelveVio.Tests
     public class ProgramTests
     {
         /// <summary>
-        /// Starts the game as its own process, on a screen and with a save folder of its own, and
+        /// Starts the game as its own process, on a screen and with a save file of its own, and
         /// waits.
         /// </summary>
         [Fact]
@@ -17,6 +17,10 @@ namespace PelveVio.Tests
         {
             string config = Directory.CreateTempSubdirectory("pelvevio").FullName;
             string save = Path.Combine(config, "ZalneVex", "ThoseSpacecrafts", "saves.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(save));
+            File.WriteAllText(save, "<SaveGame><highscore_one>77</highscore_one></SaveGame>");
+            DateTime written = DateTime.Now.AddHours(-1);
+            File.SetLastWriteTime(save, written);
             using (Process screen = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1920x1080x24") { RedirectStandardOutput = true }))
             {
                 string display = ":" + screen.StandardOutput.ReadLine();
@@ -27,9 +31,11 @@ namespace PelveVio.Tests
                 {
                     string window = Host.Xdotool("search --sync --pid " + game.Id, display).Split('\n')[0];
                     Thread.Sleep(55000);
-                    Assert.False(File.Exists(save));
+                    Assert.Equal(written, File.GetLastWriteTime(save));
                     Thread.Sleep(8000);
-                    Assert.True(File.Exists(save));
+                    Assert.NotEqual(written, File.GetLastWriteTime(save));
+                    // Loaded at start, so the save written a minute later still holds it.
+                    Assert.Contains("<highscore_one>77</highscore_one>", File.ReadAllText(save));
 
                     // Exit Game, placed in the 1280x720 window at two thirds of the scene's scale.
                     Host.Xdotool($"mousemove --window {window} 640 626", display);
