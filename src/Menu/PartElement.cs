@@ -83,9 +83,9 @@ namespace PelveVio.Classes.Menu
 			was_hovered = is_hovered;
 
 			bool is_pressed = Mouse.GetState().LeftButton == ButtonState.Pressed;
-			// Fires only on the press edge, so a held button clicks once. Locked parts fire it too,
-			// so they can be equipped in the builder and crafted.
-			if (is_pressed && !was_pressed)
+			// Fires only on the press edge, so a held button clicks once. Locked parts never fire
+			// OnClicked.
+			if (is_pressed && !was_pressed && unlocked)
 			{
 				OnClicked();
 			}
