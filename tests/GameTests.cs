@@ -13,7 +13,7 @@ namespace PelveVio.Tests
         public void StartShowsTheMainMenu()
         {
             Ticks(2);
-            Assert.Contains("Spacecrafts", first_menu.OfType<TextElement>().Select(t => t.text));
+            Assert.Contains("Highscore", first_menu.OfType<TextElement>().Select(t => t.text));
             Assert.Contains("#1: 0", first_menu.OfType<TextElement>().Select(t => t.text));
             Assert.Equal(new[] { "Start Game", "Edit", "Normal", "Easy", "Hard", "Options", "Exit Game" },
                 first_menu.OfType<Button>().Select(b => Field<string>(b, "text")));

@@ -25,7 +25,11 @@ namespace PelveVio.Tests
     {
         public static ShootGame game;
         public static readonly string config = Directory.CreateTempSubdirectory("pelvevio").FullName;
-        public static string SavePath => Path.Combine(config, "ZalneVex", "ThoseSpacecrafts", "saves.xml");
+        /// <summary>
+        /// The save file that the game wrote under the temporary config folder, or null before it
+        /// wrote one.
+        /// </summary>
+        public static string SavePath => Directory.GetFiles(config, "saves.xml", SearchOption.AllDirectories).FirstOrDefault();
         /// <summary>
         /// The menu that the game shows once it has started.
         /// </summary>

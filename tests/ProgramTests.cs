@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using PelveVio.Classes;
 using Xunit;
 
 namespace PelveVio.Tests
@@ -16,7 +17,10 @@ namespace PelveVio.Tests
         public void SavesEveryMinuteAndExitGameEndsTheProcess()
         {
             string config = Directory.CreateTempSubdirectory("pelvevio").FullName;
-            string save = Path.Combine(config, "ZalneVex", "ThoseSpacecrafts", "saves.xml");
+            // The save's place under the config folder, from a save that the game itself wrote.
+            Host.On(SaveGame.SaveTheGame);
+            Host.AssertSaved("</SaveGame>");
+            string save = Path.Combine(config, Path.GetRelativePath(Host.config, Host.SavePath));
             Directory.CreateDirectory(Path.GetDirectoryName(save));
             File.WriteAllText(save, "<SaveGame><highscore_one>77</highscore_one></SaveGame>");
             DateTime written = DateTime.Now.AddHours(-1);
