@@ -322,7 +322,7 @@ namespace PelveVio.Classes {
                         case 1:
                             charging_loads++;
                             Vector2 fol_target = new Vector2(game.player.pos_x - pos_x, game.player.pos_y - pos_y);
-                            fol_target.Normalize();
+                            if (fol_target.X != 0 || fol_target.Y != 0) fol_target.Normalize();
                             float fol_rotation = (float)(Math.Atan2(fol_target.Y, fol_target.X)) + (float)(3 * Math.PI / 2);
                             // Four aimed shots at multiples of shoot_delay; on the fifth multiple
                             // control passes to the chooser (phase 10).
@@ -366,7 +366,7 @@ namespace PelveVio.Classes {
                             // 0.2 widens the spread fivefold, so accuracy 4 gives ±0.625 rad.
                             if (charging_loads > 20 && charging_loads < 40) {
                                 Vector2 fol_target_3 = new Vector2(game.player.pos_x - pos_x, game.player.pos_y - pos_y);
-                                fol_target_3.Normalize();
+                                if (fol_target_3.X != 0 || fol_target_3.Y != 0) fol_target_3.Normalize();
                                 float fol_rotation_3 = (float)(Math.Atan2(fol_target_3.Y, fol_target_3.X)) + (float)(3 * Math.PI / 2);
                                 if (charging_loads % 3 == 0) {
                                     laser_sound.Play(SaveGame.g.sound_volume, 0.0f, 0.0f);
@@ -384,7 +384,7 @@ namespace PelveVio.Classes {
                             // a pause until tick 200.
                             if (charging_loads > 20 && charging_loads < 180) {
                                 Vector2 fol_target_4 = new Vector2(game.player.pos_x - pos_x, game.player.pos_y - pos_y);
-                                fol_target_4.Normalize();
+                                if (fol_target_4.X != 0 || fol_target_4.Y != 0) fol_target_4.Normalize();
                                 float fol_rotation_4 = (float)(Math.Atan2(fol_target_4.Y, fol_target_4.X)) + (float)(3 * Math.PI / 2);
                                 if (charging_loads % 10 == 0) {
                                     laser_sound.Play(SaveGame.g.sound_volume, 0.0f, 0.0f);

@@ -59,7 +59,10 @@ namespace PelveVio.Classes
 
             // The lifetime is about 2500 px of travel, for example 84 ticks at speed 30.
             if(ticks_existed >= 2500/speed)
+            {
                 Remove();
+                return;
+            }
 
             Microsoft.Xna.Framework.Vector2 normal_vector = new Microsoft.Xna.Framework.Vector2(
                 (float)Math.Cos(rotation - 3*Math.PI/2), 

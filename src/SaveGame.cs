@@ -88,9 +88,8 @@ namespace PelveVio.Classes
             {
                 try
                 {
-                    StreamReader file = new StreamReader(path);
-                    g = (SaveGame)reader.Deserialize(file);
-                    file.Close();
+                    using (StreamReader file = new StreamReader(path))
+                        g = (SaveGame)reader.Deserialize(file);
                 }
                 catch(Exception ex)
                 {
@@ -98,6 +97,8 @@ namespace PelveVio.Classes
                 }
             }
         }
+
+        static readonly object save_lock = new object();
 
         public static void SaveTheGame()
         {
@@ -111,10 +112,13 @@ namespace PelveVio.Classes
                     string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalneVex", "ThoseSpacecrafts");
                     Directory.CreateDirectory(path);
                     path = Path.Combine(path, "saves.xml");
-                    File.Create(path).Close();
-                    StreamWriter file = new StreamWriter(path);
-                    writer.Serialize(file, g);
-                    file.Close();
+                    // One save thread at a time writes the file, so two saves never mix in it.
+                    lock (save_lock)
+                    {
+                        File.Create(path).Close();
+                        using (StreamWriter file = new StreamWriter(path))
+                            writer.Serialize(file, g);
+                    }
                 }
                 catch (Exception ex)
                 {

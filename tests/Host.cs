@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using PelveVio.Classes;
 using PelveVio.Classes.Menu;
 using Xunit;
@@ -183,6 +184,23 @@ namespace PelveVio.Tests
         {
             MoveTo(x, y);
             Xdotool("mousedown 1");
+            Ticks(3);
+            Xdotool("mouseup 1");
+            Ticks(3);
+        }
+
+        /// <summary>
+        /// Puts the pointer on a point of the scene and presses in the same tick, as a quick hand
+        /// does.
+        /// </summary>
+        public static void QuickClick(float x, float y)
+        {
+            On(() =>
+            {
+                Vector2 p = new Vector2(x, y) * game.screen_scale + game.screenOffset;
+                Mouse.SetPosition((int)p.X, (int)p.Y);
+                Xdotool("mousedown 1");
+            });
             Ticks(3);
             Xdotool("mouseup 1");
             Ticks(3);

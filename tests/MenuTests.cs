@@ -58,7 +58,7 @@ namespace PelveVio.Tests
             Assert.True(Shows("   : 8"));
             AssertSaved("<brown_material>8</brown_material>");
 
-            Click(400, 450);
+            QuickClick(400, 450);
             Assert.True(craft_wings.visible);
             Click(craft_wings);
             Assert.False(SaveGame.g.unlocked_wings[2]);

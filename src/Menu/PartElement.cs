@@ -83,9 +83,9 @@ namespace PelveVio.Classes.Menu
 			was_hovered = is_hovered;
 
 			bool is_pressed = Mouse.GetState().LeftButton == ButtonState.Pressed;
-			// Fires only on the press edge, so a held button clicks once. Locked parts never fire
-			// OnClicked.
-			if (is_pressed && !was_pressed && unlocked)
+			// Fires only on the press edge over this tile, so a held button clicks once. Locked
+			// parts fire too, so that they can be equipped and crafted.
+			if (is_pressed && !was_pressed && is_hovered)
 			{
 				OnClicked();
 			}
