@@ -44,7 +44,7 @@ namespace PelveVio.Classes
         public float lerp_x, lerp_y; 
         private bool gone = false;
         public bool controllerInput = false;
-        public Vector2 controllerAxis = Microsoft.Xna.Framework.Vector2.Zero;
+        public Vector2 controllerAxis = Vector2.Zero;
         private int shot_ticks = 0;
 
         private float defense = 1;
@@ -390,7 +390,7 @@ namespace PelveVio.Classes
                 pos_y - wing_x * lerp_x + wing_y*lerp_y),
                 Color.White,
                 wing_rotation + rotation,
-                new Vector2(Textures.GetTexture(wings.GetId()).Width/2f, Textures.GetTexture(wings.GetId()).Height/2f),
+                new Vector2(Textures.GetTexture(wings).Width/2f, Textures.GetTexture(wings).Height/2f),
                 1.0f,
                 Microsoft.Xna.Framework.Graphics.SpriteEffects.None);
             
@@ -399,7 +399,7 @@ namespace PelveVio.Classes
                 pos_y - wing_x * -lerp_x + -wing_y*-lerp_y),
                 Color.White,
                 -wing_rotation + rotation,
-                new Vector2(Textures.GetTexture(wings.GetId()).Width/2f, Textures.GetTexture(wings.GetId()).Height/2f),
+                new Vector2(Textures.GetTexture(wings).Width/2f, Textures.GetTexture(wings).Height/2f),
                 1.0f,
                 Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally);
 

@@ -225,7 +225,7 @@ namespace PelveVio.Classes.Menu
             });
             // This is the inverse of the mapping above, so the slider starts at the saved
             // rotation.
-            slider.slider_percentage = ((float)wing_rotation) / (2f*MathHelper.Pi);
+            slider.slider_percentage = wing_rotation / (2f*MathHelper.Pi);
             list.Add(slider);
             //Wings Parts
             for (int x = 0; x < 3; x++)

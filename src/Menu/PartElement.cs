@@ -53,12 +53,12 @@ namespace PelveVio.Classes.Menu
 		{
 			// The backdrop turns dark gray when the part is equipped. At 0.3 alpha it stays
 			// translucent.
-			game.DrawTexture(TexNum.PIXEL, new Vector2(pos_x, pos_y), (is_equipped ? Color.DarkGray : Color.Black) * 0.3f, 0f, 140.0000f);
-			if (unlocked) game.DrawTexture(texture, new Vector2(pos_x, pos_y), Color.White, 0f, 1.2000f);
+			game.DrawTexture(TexNum.PIXEL, new Vector2(pos_x, pos_y), (is_equipped ? Color.DarkGray : Color.Black) * 0.3f, 0f, 140f);
+			if (unlocked) game.DrawTexture(texture, new Vector2(pos_x, pos_y), Color.White, 0f, 1.2f);
 			else
 			{
-				game.DrawTexture(texture, new Vector2(pos_x, pos_y), Color.DarkGray, 0f, 1.2000f);
-				game.DrawTexture(TexNum.MENU_LOCKED, new Microsoft.Xna.Framework.Vector2(pos_x, pos_y), 0f, 0.8000f);
+				game.DrawTexture(texture, new Vector2(pos_x, pos_y), Color.DarkGray, 0f, 1.2f);
+				game.DrawTexture(TexNum.MENU_LOCKED, new Vector2(pos_x, pos_y), 0f, 0.8f);
 			}
 		}
 

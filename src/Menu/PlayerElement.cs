@@ -30,10 +30,10 @@ namespace PelveVio.Classes.Menu
 		{
 			// Wings rotate about their own centre. The right wing is offset by +wing_x and tilted
 			// by +wing_rotation, and the left wing mirrors both and is flipped horizontally.
-			game.DrawTexture(wings, new Vector2(pos_x + wing_x, pos_y + wing_y), Color.White, wing_rotation + rotation, new Vector2((float)Textures.GetTexture(wings.GetId()).Width / 2, (float)Textures.GetTexture(wings.GetId()).Height / 2), 1.0000f, SpriteEffects.None);
-			game.DrawTexture(wings, new Vector2(pos_x - wing_x, pos_y + wing_y), Color.White, -wing_rotation + rotation, new Vector2((float)Textures.GetTexture(wings.GetId()).Width / 2, (float)Textures.GetTexture(wings.GetId()).Height / 2), 1.0000f, SpriteEffects.FlipHorizontally) ;
+			game.DrawTexture(wings, new Vector2(pos_x + wing_x, pos_y + wing_y), Color.White, wing_rotation + rotation, new Vector2((float)Textures.GetTexture(wings).Width / 2, (float)Textures.GetTexture(wings).Height / 2), 1f, SpriteEffects.None);
+			game.DrawTexture(wings, new Vector2(pos_x - wing_x, pos_y + wing_y), Color.White, -wing_rotation + rotation, new Vector2((float)Textures.GetTexture(wings).Width / 2, (float)Textures.GetTexture(wings).Height / 2), 1f, SpriteEffects.FlipHorizontally) ;
 			// The cockpit is drawn last so it sits on top of both wings.
-			game.DrawTexture(cockpit, new Vector2(pos_x, pos_y), Color.White, rotation, 1.0000f);
+			game.DrawTexture(cockpit, new Vector2(pos_x, pos_y), Color.White, rotation, 1f);
 		}
 
 		/// <summary>

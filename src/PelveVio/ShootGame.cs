@@ -6,7 +6,6 @@ using PelveVio.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PelveVio.Classes;
 using PelveVio.Classes.Menu;
 
 namespace PelveVio
@@ -88,7 +87,7 @@ namespace PelveVio
 			// Music instances must be created first, because OpenMainMenu stops the game music.
 			OpenMainMenu();
 			
-			switch((WindowModeEnum)SaveGame.g.window_mode)
+			switch(SaveGame.g.window_mode)
 			{
 				case WindowModeEnum.FULLSCREEN:
 				{
@@ -148,7 +147,7 @@ namespace PelveVio
 			hud = new HUD(this);
 			waves = new Waves(this);
 
-			System.Console.WriteLine("Starting Game");
+			Console.WriteLine("Starting Game");
 			menu_music.Stop();
 
 			music.IsLooped = true;
@@ -324,10 +323,10 @@ namespace PelveVio
 			// The mouse cursor is placed in raw window pixels, so it is not scaled or offset.
 			if (in_menu || paused || player == null || player.IsGone() || !player.controllerInput)
 			{
-				spriteBatch.Draw(Textures.GetTexture(TexNum.CURSOR.GetId()),
+				spriteBatch.Draw(Textures.GetTexture(TexNum.CURSOR),
 				new Vector2(Mouse.GetState().Position.X, Mouse.GetState().Position.Y),
 				null, Color.White, 0,
-				new Vector2(Textures.GetTexture(TexNum.CURSOR.GetId()).Width / 2f, Textures.GetTexture(TexNum.CURSOR.GetId()).Height / 2f),
+				new Vector2(Textures.GetTexture(TexNum.CURSOR).Width / 2f, Textures.GetTexture(TexNum.CURSOR).Height / 2f),
 				1, SpriteEffects.None, 0);
 			}
 			else
@@ -336,10 +335,10 @@ namespace PelveVio
 				// size are reached at stick length 1/1.3 ≈ 0.77, and its scale never drops below
 				// 0.3.
 				float length = player.controllerAxis.Length();
-				spriteBatch.Draw(Textures.GetTexture(TexNum.CURSOR.GetId()),
+				spriteBatch.Draw(Textures.GetTexture(TexNum.CURSOR),
 				(player.controllerAxis * 250 + new Vector2(player.pos_x, player.pos_y)) * screen_scale + screenOffset,
 				null, Color.White * Clamp(length * 1.3f, 0f, 1f), 0,
-				new Vector2(Textures.GetTexture(TexNum.CURSOR.GetId()).Width / 2f, Textures.GetTexture(TexNum.CURSOR.GetId()).Height / 2f),
+				new Vector2(Textures.GetTexture(TexNum.CURSOR).Width / 2f, Textures.GetTexture(TexNum.CURSOR).Height / 2f),
 				Clamp(length * 1.3f, 0.3f, 1f), SpriteEffects.None, 0);
 			}
 
