@@ -236,7 +236,7 @@ namespace PelveVio.Classes {
                                 Vector2 movement_charging = new Vector2((float)Math.Cos(rotation - 3 * Math.PI / 2), (float)Math.Sin(rotation - 3 * Math.PI / 2));
                                 pos_x += (int)(movement_charging.X * speed * 3.5);
                                 pos_y += (int)(movement_charging.Y * speed * 3.5);
-                                if (charging_loads % 2 == 0) game.particles.Add(new PelveVio.Classes.Particles.FastFoeParticle(pos_x, pos_y, rotation, this.game, TexNum.FOE3_FAST));
+                                if (charging_loads % 2 == 0) game.particles.Add(new FastFoeParticle(pos_x, pos_y, rotation, this.game, TexNum.FOE3_FAST));
                                 charging_loads++;
                             }
                             else {
@@ -257,7 +257,7 @@ namespace PelveVio.Classes {
                                 if (target_following.X != 0 || target_following.Y != 0) target_following.Normalize();
                                 pos_x += (int)(target_following.X * speed * 3);
                                 pos_y += (int)(target_following.Y * speed * 3);
-                                if (ticks_alive % 3 == 0) game.particles.Add(new PelveVio.Classes.Particles.FastFoeParticle(pos_x, pos_y, rotation, this.game, TexNum.FOE4_FAST));
+                                if (ticks_alive % 3 == 0) game.particles.Add(new FastFoeParticle(pos_x, pos_y, rotation, this.game, TexNum.FOE4_FAST));
                             }
                             else {
                                 pos_x = target_x;
@@ -308,7 +308,7 @@ namespace PelveVio.Classes {
                                 if (target_following.X != 0 || target_following.Y != 0) target_following.Normalize();
                                 pos_x += (int)(target_following.X * speed * 3);
                                 pos_y += (int)(target_following.Y * speed * 3);
-                                if (ticks_alive % 3 == 0) game.particles.Add(new PelveVio.Classes.Particles.FastFoeParticle(pos_x, pos_y, rotation, this.game, TexNum.FOE_UFO_FAST));
+                                if (ticks_alive % 3 == 0) game.particles.Add(new FastFoeParticle(pos_x, pos_y, rotation, this.game, TexNum.FOE_UFO_FAST));
                             }
                             else {
                                 pos_x = target_x;
@@ -448,10 +448,10 @@ namespace PelveVio.Classes {
             // that it was destroyed.
             gone = true;
             destroy_sound.Play(SaveGame.g.sound_volume, 0.0f, 0.0f);
-            game.particles.Add(new PelveVio.Classes.Particles.ExplosionParticle(pos_x, pos_y, this.game));
+            game.particles.Add(new ExplosionParticle(pos_x, pos_y, this.game));
             // The base score depends only on the AI pattern. Difficulty shifts it by 5, and normal
             // difficulty leaves it unchanged.
-            int wscore = PelveVio.Classes.FoeBaseStats.GetStats(ai).score;
+            int wscore = FoeBaseStats.GetStats(ai).score;
             switch (game.difficulty) {
                 case DifficultyEnum.EASY:
                     wscore -= 5;

@@ -110,7 +110,7 @@ namespace PelveVio.Classes
             {
                 case MeteorEnum.BIG:
                 {
-                    game.particles.Add(new PelveVio.Classes.Particles.ExplosionParticle(pos_x, pos_y, 1.5f, game));
+                    game.particles.Add(new ExplosionParticle(pos_x, pos_y, 1.5f, game));
                     particle_amount = 5;
                     // The child position is jittered by up to ±size/2 and its speed by ±3 per
                     // axis. A big meteor splits into one medium and one small meteor, and a medium
@@ -133,7 +133,7 @@ namespace PelveVio.Classes
                 }
                 case MeteorEnum.MEDIUM:
                 {
-                    game.particles.Add(new PelveVio.Classes.Particles.ExplosionParticle(pos_x, pos_y, 0.9f, game));
+                    game.particles.Add(new ExplosionParticle(pos_x, pos_y, 0.9f, game));
                     particle_amount = 3;
                     game.meteors.Add(new Meteor(
                         pos_x + r.Next(size) - size/2, 
@@ -146,7 +146,7 @@ namespace PelveVio.Classes
                 }
                 case MeteorEnum.SMALL:
                 {
-                    game.particles.Add(new PelveVio.Classes.Particles.ExplosionParticle(pos_x, pos_y, 0.5f, game));
+                    game.particles.Add(new ExplosionParticle(pos_x, pos_y, 0.5f, game));
                     particle_amount = 1;
                     break;
                 }
@@ -163,13 +163,13 @@ namespace PelveVio.Classes
                 // meteor's own position is unchanged.
                 int pos_x = this.pos_x + r.Next(size) - size/2;
                 int pos_y = this.pos_y + r.Next(size) - size/2;
-                game.particles.Add(new PelveVio.Classes.Particles.TinyMeteorParticle(pos_x, pos_y, game));
+                game.particles.Add(new TinyMeteorParticle(pos_x, pos_y, game));
             }
 
             int score = 5;
             game.waves.score += score;
             // The score popup sits at an offset of 40 px to the right and above the meteor.
-            game.particles.Add(new PelveVio.Classes.Particles.ScoreParticle(pos_x+40, pos_y-40, score, game));
+            game.particles.Add(new ScoreParticle(pos_x+40, pos_y-40, score, game));
 
             game.meteors.Remove(this);
         }

@@ -298,14 +298,14 @@ namespace PelveVio.Classes
                 int part_pos_x = pos_x + accuracy_rand.Next(size*2) - size;
                 int part_pos_y = pos_y + accuracy_rand.Next(size*2) - size;
 
-                game.particles.Add(new PelveVio.Classes.Particles.ItemStarParticle(part_pos_x, part_pos_y, Microsoft.Xna.Framework.Color.Yellow, game));
+                game.particles.Add(new Particles.ItemStarParticle(part_pos_x, part_pos_y, Color.Yellow, game));
             }
             else if(!star_item_active && bolt_item_active)
             {
                 int part_pos_x = pos_x + accuracy_rand.Next(size*2) - size;
                 int part_pos_y = pos_y + accuracy_rand.Next(size*2) - size;
 
-                game.particles.Add(new PelveVio.Classes.Particles.ItemStarParticle(part_pos_x, part_pos_y, Microsoft.Xna.Framework.Color.Cyan, game));
+                game.particles.Add(new Particles.ItemStarParticle(part_pos_x, part_pos_y, Color.Cyan, game));
             }
             else if(star_item_active && bolt_item_active)
             {
@@ -314,7 +314,7 @@ namespace PelveVio.Classes
                 int part_pos_x = pos_x + accuracy_rand.Next(size*2) - size;
                 int part_pos_y = pos_y + accuracy_rand.Next(size*2) - size;
 
-                game.particles.Add(new PelveVio.Classes.Particles.ItemStarParticle(part_pos_x, part_pos_y, is_yellow ? Microsoft.Xna.Framework.Color.Yellow : Microsoft.Xna.Framework.Color.Cyan, game));
+                game.particles.Add(new Particles.ItemStarParticle(part_pos_x, part_pos_y, is_yellow ? Color.Yellow : Color.Cyan, game));
             }
             if(bolt_cooldown > 0)
             {
@@ -362,7 +362,7 @@ namespace PelveVio.Classes
         {
             gone = true;
             destroy_sound.Play(SaveGame.g.sound_volume, 0, 0);
-            game.particles.Add(new PelveVio.Classes.Particles.ExplosionParticle(pos_x, pos_y, game));
+            game.particles.Add(new Particles.ExplosionParticle(pos_x, pos_y, game));
         }
 
         public bool IsGone()

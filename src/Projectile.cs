@@ -145,7 +145,7 @@ namespace PelveVio.Classes
 
         public void Destroy()
         {
-            game.particles.Add(new PelveVio.Classes.Particles.ProjectileHitParticle(pos_x, pos_y, game, color));
+            game.particles.Add(new Particles.ProjectileHitParticle(pos_x, pos_y, game, color));
             Remove();
         }
         public void Remove()

@@ -12,8 +12,8 @@ namespace PelveVio.Classes.Menu
     class Pager
     {
         ShootGame game;
-        Classes.Menu.Menu menu;
-        public Pager(ShootGame game, Classes.Menu.Menu menu) { this.game = game; this.menu = menu; }
+        Menu menu;
+        public Pager(ShootGame game, Menu menu) { this.game = game; this.menu = menu; }
 
         /// <summary>
         /// Appends the elements of the given page to the list. A page value with no case here adds
@@ -63,29 +63,29 @@ namespace PelveVio.Classes.Menu
             PartElement[] wing_elements = new PartElement[8];
             //Stats
             string str1 = "Stats";
-            list.Add(new TextElement(960, 630, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 0.9f, str1, Color.White, FontNum.BLOCKS, game));
+            list.Add(new TextElement(960, 630, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 0.9f, str1, Color.White, FontNum.BLOCKS, game));
             //If not everything unlocked
             string str2 = "Not every Part is unlocked!";
-            TextElement everything_unlocked_text = new TextElement(960, 920, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, str2) / 2, 0.7f, str2, Color.Red, FontNum.BLOCKS, game);
+            TextElement everything_unlocked_text = new TextElement(960, 920, Fonts.MeasureString(FontNum.BLOCKS, str2) / 2, 0.7f, str2, Color.Red, FontNum.BLOCKS, game);
             everything_unlocked_text.visible = false;
             list.Add(everything_unlocked_text);
             //Attack
-            TextElement atk_text = new TextElement(1120, 730, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, "Atk: ||..") / 2, 0.9f, "Atk: ||..", Color.White, FontNum.BLOCKS, game);
+            TextElement atk_text = new TextElement(1120, 730, Fonts.MeasureString(FontNum.BLOCKS, "Atk: ||..") / 2, 0.9f, "Atk: ||..", Color.White, FontNum.BLOCKS, game);
             list.Add(atk_text);
             //Defense
-            TextElement def_text = new TextElement(800, 730, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, "Def: ||..") / 2, 0.9f, "Def: ||..", Color.White, FontNum.BLOCKS, game);
+            TextElement def_text = new TextElement(800, 730, Fonts.MeasureString(FontNum.BLOCKS, "Def: ||..") / 2, 0.9f, "Def: ||..", Color.White, FontNum.BLOCKS, game);
             list.Add(def_text);
             //Shot Delay
-            TextElement sht_text = new TextElement(1120, 790, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, "Sht: ||..") / 2, 0.9f, "Sht: ||..", Color.White, FontNum.BLOCKS, game);
+            TextElement sht_text = new TextElement(1120, 790, Fonts.MeasureString(FontNum.BLOCKS, "Sht: ||..") / 2, 0.9f, "Sht: ||..", Color.White, FontNum.BLOCKS, game);
             list.Add(sht_text);
             //Speed
-            TextElement spd_text = new TextElement(800, 790, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, "Spd: ||..") / 2, 0.9f, "Spd: ||..", Color.White, FontNum.BLOCKS, game);
+            TextElement spd_text = new TextElement(800, 790, Fonts.MeasureString(FontNum.BLOCKS, "Spd: ||..") / 2, 0.9f, "Spd: ||..", Color.White, FontNum.BLOCKS, game);
             list.Add(spd_text);
             //Acc
-            TextElement acc_text = new TextElement(1120, 850, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, "Acc: ||..") / 2, 0.9f, "Acc: ||..", Color.White, FontNum.BLOCKS, game);
+            TextElement acc_text = new TextElement(1120, 850, Fonts.MeasureString(FontNum.BLOCKS, "Acc: ||..") / 2, 0.9f, "Acc: ||..", Color.White, FontNum.BLOCKS, game);
             list.Add(acc_text);
             //Rot Speed
-            TextElement rot_text = new TextElement(800, 850, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, "Rot: ||..") / 2, 0.9f, "Rot: ||..", Color.White, FontNum.BLOCKS, game);
+            TextElement rot_text = new TextElement(800, 850, Fonts.MeasureString(FontNum.BLOCKS, "Rot: ||..") / 2, 0.9f, "Rot: ||..", Color.White, FontNum.BLOCKS, game);
             list.Add(rot_text);
             //Build and update functions
             Action UpdateCraftElements = delegate ()
@@ -189,7 +189,7 @@ namespace PelveVio.Classes.Menu
             }));
             //Player Color
             string str0 = "Color";
-            list.Add(new TextElement(960, 70, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, str0) / 2, 0.9f, str0, Color.White, FontNum.BLOCKS, game));
+            list.Add(new TextElement(960, 70, Fonts.MeasureString(FontNum.BLOCKS, str0) / 2, 0.9f, str0, Color.White, FontNum.BLOCKS, game));
             // Recolours every part tile before refreshing. The arrays are fully populated by the
             // time any button can be clicked.
             list.Add(new Button(810, 130, 300, Color.Green, "Green", game, delegate () {
@@ -212,9 +212,9 @@ namespace PelveVio.Classes.Menu
             }).WithSelectedCondition(delegate () { return color == ColorEnum.BLUE; }));
             //Wings
             string str3 = "Wing";
-            list.Add(new TextElement(250, 160, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, str3) / 2, 0.9f, str3, Color.White, FontNum.BLOCKS, game));
+            list.Add(new TextElement(250, 160, Fonts.MeasureString(FontNum.BLOCKS, str3) / 2, 0.9f, str3, Color.White, FontNum.BLOCKS, game));
             string str4 = "Rotation";
-            list.Add(new TextElement(250, 220, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, str4) / 2, 0.9f, str4, Color.White, FontNum.BLOCKS, game));
+            list.Add(new TextElement(250, 220, Fonts.MeasureString(FontNum.BLOCKS, str4) / 2, 0.9f, str4, Color.White, FontNum.BLOCKS, game));
             //Wing Slider
             Slider slider = null;
             slider = new Slider(100, 280, 300, game, delegate ()
@@ -502,7 +502,7 @@ namespace PelveVio.Classes.Menu
                         // Changes are applied before the position and size are set, so they act on
                         // the windowed state.
                         game.graphics.ApplyChanges();
-                        game.Window.Position = Microsoft.Xna.Framework.Point.Zero + new Microsoft.Xna.Framework.Point(100,100);
+                        game.Window.Position = new Point(100,100);
                         game.ResizeScreen(w, h, true);
                         break;
                     case WindowModeEnum.BORDERLESS_FULLSCREEN:
@@ -515,7 +515,7 @@ namespace PelveVio.Classes.Menu
                         border_height = Microsoft.Xna.Framework.Graphics.GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height;
                         game.ResizeScreen(border_width, border_height, true);
                         game.Window.IsBorderless = true;
-                        game.Window.Position = Microsoft.Xna.Framework.Point.Zero;
+                        game.Window.Position = Point.Zero;
                         game.graphics.ApplyChanges();
                         break;
                 }
@@ -562,7 +562,7 @@ namespace PelveVio.Classes.Menu
         public void ResetDataMenu(List<MenuElement> list)
         {
             string str1 = "Are you sure you want to reset your data?";
-            list.Add(new TextElement(960, 300, Classes.Menu.Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 0.9f, str1, Color.White, FontNum.BLOCKS, game));
+            list.Add(new TextElement(960, 300, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 0.9f, str1, Color.White, FontNum.BLOCKS, game));
             list.Add(new CustomElement(delegate () { }, delegate () { 
                 game.DrawTexture(TexNum.MENU_WARNING, new Vector2(575, 789), 0, 1f);
                 game.DrawTexture(TexNum.MENU_WARNING, new Vector2(1345, 789), 0, 1f);
