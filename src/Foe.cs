@@ -144,12 +144,12 @@ namespace PelveVio.Classes {
                     }
                     break;
                 case AIEnum.RANDOM:
-                    Vector2 heading_drive = new Vector2((float)Math.Cos(rotation - 3 * Math.PI / 2), (float)Math.Sin(rotation - 3 * Math.PI / 2));
-                    Vector2 target_drive = new Vector2(game.player.pos_x - pos_x, game.player.pos_y - pos_y);
-                    if (target_drive.X != 0 || target_drive.Y != 0) target_drive.Normalize();
-                    else target_drive = new Vector2(1, 0);
-                    heading_drive = Vector2.Lerp(heading_drive, target_drive, rotation_speed);
-                    rotation = (float)(Math.Atan2(heading_drive.Y, heading_drive.X)) + (float)(3 * Math.PI / 2);
+                    Vector2 heading_random = new Vector2((float)Math.Cos(rotation - 3 * Math.PI / 2), (float)Math.Sin(rotation - 3 * Math.PI / 2));
+                    Vector2 target_random = new Vector2(game.player.pos_x - pos_x, game.player.pos_y - pos_y);
+                    if (target_random.X != 0 || target_random.Y != 0) target_random.Normalize();
+                    else target_random = new Vector2(1, 0);
+                    heading_random = Vector2.Lerp(heading_random, target_random, rotation_speed);
+                    rotation = (float)(Math.Atan2(heading_random.Y, heading_random.X)) + (float)(3 * Math.PI / 2);
 
                     Vector2 current_target = new Vector2(target_x - pos_x, target_y - pos_y);
                     if (current_target.Length() >= speed) {
@@ -451,27 +451,27 @@ namespace PelveVio.Classes {
             game.particles.Add(new ExplosionParticle(pos_x, pos_y, this.game));
             // The base score depends only on the AI pattern. Difficulty shifts it by 5, and normal
             // difficulty leaves it unchanged.
-            int wscore = FoeBaseStats.GetStats(ai).score;
+            int score = FoeBaseStats.GetStats(ai).score;
             switch (game.difficulty) {
                 case DifficultyEnum.EASY:
-                    wscore -= 5;
+                    score -= 5;
                     break;
                 case DifficultyEnum.HARD:
-                    wscore += 5;
+                    score += 5;
                     break;
             }
             // Next(16) ≤ 1 holds for 2 of 16 values, a 12.5% drop chance.
             if (foe_rand.Next(16) <= 1) SpawnRandomItem();
-            game.waves.score += wscore;
-            game.particles.Add(new ScoreParticle(pos_x + 40, pos_y - 40, wscore, game));
+            game.waves.score += score;
+            game.particles.Add(new ScoreParticle(pos_x + 40, pos_y - 40, score, game));
             game.foes.Remove(this);
         }
 
         public void SpawnRandomItem() {
             // Values 0..3 give one of four specific items. Values 4 and 5 both give silver, so
             // silver comes up 2 times in 6.
-            int opt = foe_rand.Next(6);
-            switch (opt) {
+            int item = foe_rand.Next(6);
+            switch (item) {
                 case 0:
                     game.items.Add(new Items.PillItem(pos_x, pos_y, game));
                     break;
@@ -485,7 +485,7 @@ namespace PelveVio.Classes {
                     game.items.Add(new Items.ShieldItem(pos_x, pos_y, game));
                     break;
             }
-            if (opt > 3) game.items.Add(new Items.SilverItem(pos_x, pos_y, game));
+            if (item > 3) game.items.Add(new Items.SilverItem(pos_x, pos_y, game));
         }
 
         public void Damage(float amount) {

@@ -62,11 +62,11 @@ namespace PelveVio.Classes.Menu
             PartElement[] cockpit_elements = new PartElement[8];
             PartElement[] wing_elements = new PartElement[8];
             //Stats
-            string str1 = "Stats";
-            list.Add(new TextElement(960, 630, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 0.9f, str1, Color.White, FontNum.BLOCKS, game));
+            string stats_title = "Stats";
+            list.Add(new TextElement(960, 630, Fonts.MeasureString(FontNum.BLOCKS, stats_title) / 2, 0.9f, stats_title, Color.White, FontNum.BLOCKS, game));
             //If not everything unlocked
-            string str2 = "Not every Part is unlocked!";
-            TextElement everything_unlocked_text = new TextElement(960, 920, Fonts.MeasureString(FontNum.BLOCKS, str2) / 2, 0.7f, str2, Color.Red, FontNum.BLOCKS, game);
+            string locked_warning = "Not every Part is unlocked!";
+            TextElement everything_unlocked_text = new TextElement(960, 920, Fonts.MeasureString(FontNum.BLOCKS, locked_warning) / 2, 0.7f, locked_warning, Color.Red, FontNum.BLOCKS, game);
             everything_unlocked_text.visible = false;
             list.Add(everything_unlocked_text);
             //Attack
@@ -176,20 +176,20 @@ namespace PelveVio.Classes.Menu
                     // ship 960, gives wing_x = 60.
                     int new_wing_x = -(mouse_x - player_elem.pos_x);
                     int new_wing_y = (mouse_y - player_elem.pos_y);
-                    int cpp_x = Math.Min(240, Math.Max(new_wing_x, -240));
-                    int cpp_y = Math.Min(150, Math.Max(new_wing_y, -150));
+                    int clamped_x = Math.Min(240, Math.Max(new_wing_x, -240));
+                    int clamped_y = Math.Min(150, Math.Max(new_wing_y, -150));
                     // Clicks outside the box are ignored rather than clamped. The placement only
                     // changes when the clamped value equals the raw value.
-                    if (cpp_x == new_wing_x && cpp_y == new_wing_y) {
-                        wing_x = cpp_x;
-                        wing_y = cpp_y;
+                    if (clamped_x == new_wing_x && clamped_y == new_wing_y) {
+                        wing_x = clamped_x;
+                        wing_y = clamped_y;
                         ApplyParts();
                     }
                 }
             }));
             //Player Color
-            string str0 = "Color";
-            list.Add(new TextElement(960, 70, Fonts.MeasureString(FontNum.BLOCKS, str0) / 2, 0.9f, str0, Color.White, FontNum.BLOCKS, game));
+            string color_title = "Color";
+            list.Add(new TextElement(960, 70, Fonts.MeasureString(FontNum.BLOCKS, color_title) / 2, 0.9f, color_title, Color.White, FontNum.BLOCKS, game));
             // Recolours every part tile before refreshing. The arrays are fully populated by the
             // time any button can be clicked.
             list.Add(new Button(810, 130, 300, Color.Green, "Green", game, delegate () {
@@ -211,10 +211,10 @@ namespace PelveVio.Classes.Menu
                 ApplyParts();
             }).WithSelectedCondition(delegate () { return color == ColorEnum.BLUE; }));
             //Wings
-            string str3 = "Wing";
-            list.Add(new TextElement(250, 160, Fonts.MeasureString(FontNum.BLOCKS, str3) / 2, 0.9f, str3, Color.White, FontNum.BLOCKS, game));
-            string str4 = "Rotation";
-            list.Add(new TextElement(250, 220, Fonts.MeasureString(FontNum.BLOCKS, str4) / 2, 0.9f, str4, Color.White, FontNum.BLOCKS, game));
+            string wing_title = "Wing";
+            list.Add(new TextElement(250, 160, Fonts.MeasureString(FontNum.BLOCKS, wing_title) / 2, 0.9f, wing_title, Color.White, FontNum.BLOCKS, game));
+            string rotation_title = "Rotation";
+            list.Add(new TextElement(250, 220, Fonts.MeasureString(FontNum.BLOCKS, rotation_title) / 2, 0.9f, rotation_title, Color.White, FontNum.BLOCKS, game));
             //Wing Slider
             Slider slider = null;
             slider = new Slider(100, 280, 300, game, delegate ()
@@ -372,16 +372,16 @@ namespace PelveVio.Classes.Menu
         /// </summary>
         public void MainMenu(List<MenuElement> list)
         {
-            string str0 = "Those";
-            list.Add(new TextElement(960, 120, Fonts.MeasureString(FontNum.BLOCKS, str0) / 2, 1.2f, str0, Color.White, FontNum.BLOCKS, game));
-            string str1 = "Spacecrafts";
-            list.Add(new TextElement(960, 200, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 1.4f, str1, Color.White, FontNum.BLOCKS, game));
+            string title_top = "Those";
+            list.Add(new TextElement(960, 120, Fonts.MeasureString(FontNum.BLOCKS, title_top) / 2, 1.2f, title_top, Color.White, FontNum.BLOCKS, game));
+            string title_bottom = "Spacecrafts";
+            list.Add(new TextElement(960, 200, Fonts.MeasureString(FontNum.BLOCKS, title_bottom) / 2, 1.4f, title_bottom, Color.White, FontNum.BLOCKS, game));
             list.Add(new Button(710, 400, 500, Color.Green, "Start Game", game, delegate (){
                 //New Game
                 game.StartNewGame();
             }));
-            string str2 = "Your Ship";
-            list.Add(new TextElement(1700, 440, Fonts.MeasureString(FontNum.BLOCKS, str2) / 2, 0.85f, str2, Color.White, FontNum.BLOCKS, game));
+            string ship_title = "Your Ship";
+            list.Add(new TextElement(1700, 440, Fonts.MeasureString(FontNum.BLOCKS, ship_title) / 2, 0.85f, ship_title, Color.White, FontNum.BLOCKS, game));
             PlayerElement preview = new PlayerElement(1700, 540, game);
             // WithParts and WithWingPlacement return the element, and the result is reassigned at
             // each step.
@@ -391,8 +391,8 @@ namespace PelveVio.Classes.Menu
             list.Add(new Button(1575, 610, 250, Color.Gold, "Edit", game, delegate () {
                 menu.LoadPage(PageEnum.BUILDER);
             }));
-            string str3 = "Difficulty";
-            list.Add(new TextElement(960, 660, Fonts.MeasureString(FontNum.BLOCKS, str3) / 2, 0.9f, str3, Color.White, FontNum.BLOCKS, game));
+            string difficulty_title = "Difficulty";
+            list.Add(new TextElement(960, 660, Fonts.MeasureString(FontNum.BLOCKS, difficulty_title) / 2, 0.9f, difficulty_title, Color.White, FontNum.BLOCKS, game));
             list.Add(new Button(810, 720, 300, Color.DarkBlue, "Normal", game, delegate () { 
                 game.ChangeDifficulty(DifficultyEnum.NORMAL);
                 // Stores the value from the game after ChangeDifficulty runs, rather than the
@@ -413,14 +413,14 @@ namespace PelveVio.Classes.Menu
             }).WithSelectedCondition(delegate () {
                 return (game.difficulty == DifficultyEnum.HARD);
             }));
-            string str4 = "Highscore";
-            list.Add(new TextElement(100, 340, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, str4).Y / 2), 1f, str4, Color.White, FontNum.BLOCKS, game));
-            string str5 = "#1: "+SaveGame.g.highscore_one;
-            list.Add(new TextElement(100, 420, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, str5).Y / 2), 0.75f, str5, Color.White, FontNum.BLOCKS, game));
-            string str6 = "#2: "+SaveGame.g.highscore_two;
-            list.Add(new TextElement(100, 490, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, str6).Y / 2), 0.75f, str6, Color.White, FontNum.BLOCKS, game));
-            string str7 = "#3: "+SaveGame.g.highscore_three;
-            list.Add(new TextElement(100, 560, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, str7).Y / 2), 0.75f, str7, Color.White, FontNum.BLOCKS, game));
+            string highscore_title = "Highscore";
+            list.Add(new TextElement(100, 340, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, highscore_title).Y / 2), 1f, highscore_title, Color.White, FontNum.BLOCKS, game));
+            string highscore_one_text = "#1: "+SaveGame.g.highscore_one;
+            list.Add(new TextElement(100, 420, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, highscore_one_text).Y / 2), 0.75f, highscore_one_text, Color.White, FontNum.BLOCKS, game));
+            string highscore_two_text = "#2: "+SaveGame.g.highscore_two;
+            list.Add(new TextElement(100, 490, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, highscore_two_text).Y / 2), 0.75f, highscore_two_text, Color.White, FontNum.BLOCKS, game));
+            string highscore_three_text = "#3: "+SaveGame.g.highscore_three;
+            list.Add(new TextElement(100, 560, new Vector2(0, Fonts.MeasureString(FontNum.BLOCKS, highscore_three_text).Y / 2), 0.75f, highscore_three_text, Color.White, FontNum.BLOCKS, game));
             list.Add(new Button(60, 900, 400, Color.Brown, "Options", game, delegate () {
                 menu.LoadPage(PageEnum.OPTIONS);
             }));
@@ -438,13 +438,13 @@ namespace PelveVio.Classes.Menu
         /// </summary>
         public void OptionsMenu(List<MenuElement> list)
         {
-            string str1 = "Options";
-            list.Add(new TextElement(960, 70, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 1f, str1, Color.White, FontNum.BLOCKS, game));
+            string options_title = "Options";
+            list.Add(new TextElement(960, 70, Fonts.MeasureString(FontNum.BLOCKS, options_title) / 2, 1f, options_title, Color.White, FontNum.BLOCKS, game));
             list.Add(new Button(610, 900, 700, Color.Black, "Back to Main Menu", game, delegate () {
                 menu.LoadPage(PageEnum.MAIN);
             }));
-            string str2 = "Music Volume";
-            list.Add(new TextElement(400, 150, Fonts.MeasureString(FontNum.BLOCKS, str2) / 2, 1f, str2, Color.White, FontNum.BLOCKS, game));
+            string music_title = "Music Volume";
+            list.Add(new TextElement(400, 150, Fonts.MeasureString(FontNum.BLOCKS, music_title) / 2, 1f, music_title, Color.White, FontNum.BLOCKS, game));
             Slider music_slider = null;
             music_slider = new Slider(100, 190, 600, game, delegate ()
             {
@@ -456,8 +456,8 @@ namespace PelveVio.Classes.Menu
             music_slider.slider_percentage = SaveGame.g.music_volume;
             list.Add(music_slider);
             //sound volume
-            string str3 = "Sound Volume";
-            list.Add(new TextElement(1520, 150, Fonts.MeasureString(FontNum.BLOCKS, str3) / 2, 1f, str3, Color.White, FontNum.BLOCKS, game));
+            string sound_title = "Sound Volume";
+            list.Add(new TextElement(1520, 150, Fonts.MeasureString(FontNum.BLOCKS, sound_title) / 2, 1f, sound_title, Color.White, FontNum.BLOCKS, game));
             Slider sound_slider = null;
             sound_slider = new Slider(1220, 190, 600, game, delegate ()
             {
@@ -466,8 +466,8 @@ namespace PelveVio.Classes.Menu
             sound_slider.slider_percentage = SaveGame.g.sound_volume;
             list.Add(sound_slider);
             //Screen mode
-            string str4 = "Window Mode";
-            list.Add(new TextElement(960, 360, Fonts.MeasureString(FontNum.BLOCKS, str4) / 2, 0.9f, str4, Color.White, FontNum.BLOCKS, game));
+            string window_mode_title = "Window Mode";
+            list.Add(new TextElement(960, 360, Fonts.MeasureString(FontNum.BLOCKS, window_mode_title) / 2, 0.9f, window_mode_title, Color.White, FontNum.BLOCKS, game));
             // Applies SaveGame.g.window_mode to the graphics device and window. Each case first
             // leaves exclusive fullscreen if needed, then sizes the screen.
             Action ApplyScreenMode = delegate ()
@@ -561,8 +561,8 @@ namespace PelveVio.Classes.Menu
         /// </summary>
         public void ResetDataMenu(List<MenuElement> list)
         {
-            string str1 = "Are you sure you want to reset your data?";
-            list.Add(new TextElement(960, 300, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 0.9f, str1, Color.White, FontNum.BLOCKS, game));
+            string question = "Are you sure you want to reset your data?";
+            list.Add(new TextElement(960, 300, Fonts.MeasureString(FontNum.BLOCKS, question) / 2, 0.9f, question, Color.White, FontNum.BLOCKS, game));
             list.Add(new CustomElement(delegate () { }, delegate () { 
                 game.DrawTexture(TexNum.MENU_WARNING, new Vector2(575, 789), 0, 1f);
                 game.DrawTexture(TexNum.MENU_WARNING, new Vector2(1345, 789), 0, 1f);
@@ -587,20 +587,20 @@ namespace PelveVio.Classes.Menu
         //////// Credits
         public void CreditsMenu(List<MenuElement> list)
         {
-            string str1 = "Credits";
-            list.Add(new TextElement(960, 120, Fonts.MeasureString(FontNum.BLOCKS, str1) / 2, 1.2f, str1, Color.White, FontNum.BLOCKS, game));
-            string str2 = "Music by Ivo Marten";
-            list.Add(new TextElement(480, 300, Fonts.MeasureString(FontNum.BLOCKS, str2) / 2, 0.8f, str2, Color.White, FontNum.BLOCKS, game));
-            string str3 = "www.music-credit.example";
-            list.Add(new TextElement(480, 360, Fonts.MeasureString(FontNum.BLOCKS, str3) / 2, 0.65f, str3, Color.White, FontNum.BLOCKS, game));
-            string str4 = "Other Assets by Jorin";
-            list.Add(new TextElement(1440, 300, Fonts.MeasureString(FontNum.BLOCKS, str4) / 2, 0.8f, str4, Color.White, FontNum.BLOCKS, game));
-            string str5 = "www.asset-credit.example";
-            list.Add(new TextElement(1440, 360, Fonts.MeasureString(FontNum.BLOCKS, str5) / 2, 0.65f, str5, Color.White, FontNum.BLOCKS, game));
-            string str6 = "Programming by";
-            list.Add(new TextElement(960, 500, Fonts.MeasureString(FontNum.BLOCKS, str6) / 2, 0.8f, str6, Color.White, FontNum.BLOCKS, game));
-            string str7 = "ZalneVex";
-            list.Add(new TextElement(960, 590, Fonts.MeasureString(FontNum.BLOCKS, str7) / 2, 1.2f, str7, Color.White, FontNum.BLOCKS, game));
+            string credits_title = "Credits";
+            list.Add(new TextElement(960, 120, Fonts.MeasureString(FontNum.BLOCKS, credits_title) / 2, 1.2f, credits_title, Color.White, FontNum.BLOCKS, game));
+            string music_credit = "Music by Ivo Marten";
+            list.Add(new TextElement(480, 300, Fonts.MeasureString(FontNum.BLOCKS, music_credit) / 2, 0.8f, music_credit, Color.White, FontNum.BLOCKS, game));
+            string music_link = "www.music-credit.example";
+            list.Add(new TextElement(480, 360, Fonts.MeasureString(FontNum.BLOCKS, music_link) / 2, 0.65f, music_link, Color.White, FontNum.BLOCKS, game));
+            string assets_credit = "Other Assets by Jorin";
+            list.Add(new TextElement(1440, 300, Fonts.MeasureString(FontNum.BLOCKS, assets_credit) / 2, 0.8f, assets_credit, Color.White, FontNum.BLOCKS, game));
+            string assets_link = "www.asset-credit.example";
+            list.Add(new TextElement(1440, 360, Fonts.MeasureString(FontNum.BLOCKS, assets_link) / 2, 0.65f, assets_link, Color.White, FontNum.BLOCKS, game));
+            string programming_credit = "Programming by";
+            list.Add(new TextElement(960, 500, Fonts.MeasureString(FontNum.BLOCKS, programming_credit) / 2, 0.8f, programming_credit, Color.White, FontNum.BLOCKS, game));
+            string programmer = "ZalneVex";
+            list.Add(new TextElement(960, 590, Fonts.MeasureString(FontNum.BLOCKS, programmer) / 2, 1.2f, programmer, Color.White, FontNum.BLOCKS, game));
             // Returns to Options, because Credits is reached from there.
             list.Add(new Button(810, 900, 300, Color.Black, "Back", game, delegate () { menu.LoadPage(PageEnum.OPTIONS); }));
         }

@@ -49,13 +49,13 @@ namespace PelveVio.Classes.Menu
 			{
 				if (Mouse.GetState().LeftButton == ButtonState.Pressed)
 				{
-					float tmp = slider_percentage;
+					float old_percentage = slider_percentage;
 					// With size 200 and x = pos_x + 100, the value is 97 / 194 = 0.5.
 					slider_percentage = (x - 3 - pos_x) / (float) (size - 6);
 					// Clamped because the margin of 3 lets raw values fall slightly below 0 or
 					// above 1.
 					slider_percentage = Math.Min(1, Math.Max(0, slider_percentage));
-					if (tmp != slider_percentage)
+					if (old_percentage != slider_percentage)
 					{
 						OnChange();
 					}

@@ -13,7 +13,7 @@ namespace PelveVio
 		[STAThread]
 		static void Main()
 		{
-			Thread sv = new Thread(() =>
+			Thread autosave = new Thread(() =>
 			{
 				while (true)
 				{
@@ -22,8 +22,8 @@ namespace PelveVio
 				}
 			});
 			// A background thread, so it does not keep the process alive once the window closes.
-			sv.IsBackground = true;
-			sv.Start();
+			autosave.IsBackground = true;
+			autosave.Start();
 			// LOAD SAVED GAME
 			Classes.SaveGame.LoadSaveGame();
 
